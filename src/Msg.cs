@@ -18,6 +18,8 @@ public class Msg : MonoBehaviour
         // Callers pass the text and an action code: 1 means start game, 2 means go back, and any
         // other value only closes the box.
         Messenger<string, int>.AddListener("PopMsg", PopMsg);
+        // Store and purchase messages use the same box; they leave play running and OK only closes.
+        Messenger<string>.AddListener("showMsg", showMsg);
     }
     void Update()
     {
@@ -60,7 +62,15 @@ public class Msg : MonoBehaviour
         // halts while the message is open.
         GameData.saveGunBullets();
         Player.bGameOver = true;
+        showMsg(msg);
         msgIndex = msgi;
+        // The ad is delayed by 1.5 seconds, so the box is already on screen when the ad is
+        // requested.
+        Invoke("InvokeAds", 1.5f);
+    }
+    public void showMsg(string msg)
+    {
+        msgIndex = 0;
         msgLabel.text = msg;
         bShowMsg = true;
         foreach (GameObject obj in msgObjs)
@@ -68,9 +78,6 @@ public class Msg : MonoBehaviour
 
             obj.SetActiveRecursively(true);
         }
-        // The ad is delayed by 1.5 seconds, so the box is already on screen when the ad is
-        // requested.
-        Invoke("InvokeAds", 1.5f);
     }
 
 }

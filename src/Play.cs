@@ -51,7 +51,7 @@ public class Play : MonoBehaviour {
         bloodValue.sliderValue = Player.lifeValue * 0.01f;
         bloodV.text = "" + Player.lifeValue + "/100";
         
-            if (GameData.curMode == GameMode.DEFAULTMODE)
+            if (GameData.curMode == GameMode.Level)
             {
                 if (!level.gameObject.active)
                 {
@@ -116,7 +116,7 @@ public class Play : MonoBehaviour {
     {
         switch (GameData.gameState)
         {
-            case GameState.INGAME:
+            case GameState.Playing:
                 {
                     // After game over, the rest of the HUD does not react. Only a pending bBack
                     // request is serviced.

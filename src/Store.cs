@@ -179,7 +179,7 @@ public class Store : MonoBehaviour {
 			// tagged MAP is destroyed first so only one map exists.
 			CreateMap(GameData.curMap - 1);
 
-			GameData.gameState = GameState.GAMEPLAY;
+			GameData.gameState = GameState.Playing;
 			
 			showObjs(storeSetting, false);
 			showObjs(storeMedical, false);
@@ -240,7 +240,7 @@ public class Store : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Returns to the state the store was opened from: in-game (GAMEDEFAULT) goes back to the play
+	/// Returns to the state the store was opened from: in-game (Playing) goes back to the play
 	/// objects and restarts if the player had died, otherwise back to the menu.
 	/// </summary>
 	void PageBack(){
@@ -252,7 +252,7 @@ public class Store : MonoBehaviour {
 		showObjs(storeCoins, false);
 		showObjs(storeBuyBullets, false);
 		
-		if(GameData.gameState == GameState.GAMEDEFAULT){
+		if(GameData.gameState == GameState.Playing){
 			switchPage(storeObjs, playObjs);
 			if(Player.bGameOver){
 				Messenger.Broadcast("startGame");
@@ -613,7 +613,7 @@ public class Store : MonoBehaviour {
 		
 		// The live weapon is only switched when the store was opened mid-game and the player is
 		// alive; otherwise only the saved choice changes.
-		if(preGameState == GameState.GAMEDEFAULT && !Player.bGameOver){
+		if(preGameState == GameState.Playing && !Player.bGameOver){
 			Messenger<int>.Broadcast("switchWeapon", gunIndex);
 		}
 		
