@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Modal message box. Opening it ends play by setting Player.bGameOver. Dismissing it either
-/// restarts the game or asks Play to return to the menu.
+/// Modal message box. Opening it with PopMsg ends play by setting Player.bGameOver. Dismissing it
+/// then either restarts the game or asks Play to return to the menu; showMsg only informs.
 /// </summary>
 public class Msg : MonoBehaviour
 {

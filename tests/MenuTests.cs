@@ -43,6 +43,7 @@ public class MenuTests {
 	public void J4_FreeMapGoesToWeaponsWithItsLevel() {
 		GameScene s = Fresh.Scene();
 		GameData.level_DefaultMode_MAP2 = 4;
+		GameData.curMap = 3;
 		s.Run("tap Map1");
 		Assert.Equal(2, GameData.curMap);
 		Assert.Equal(4, GameData.level_DefaultMode);

@@ -14,6 +14,7 @@ public class MessageTests {
 		Assert.Contains("U3dCallAndroid.showAllAds()", s.Run("wait 1.5"));
 
 		Player.lifeValue = 10;
+		s.play.updatePlayData();
 		s.Run("tap Msg.okTexture");
 		Assert.False(Player.bGameOver || s.Shown("Msg.msgObjs[0]"));
 		Assert.Equal("100/100", s.Text("Play.bloodV"));

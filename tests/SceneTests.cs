@@ -107,6 +107,7 @@ public class SceneTests {
 		Assert.Throws<MessengerInternal.ListenerException>(() => Messenger<string>.RemoveListener("count", t => { }));
 		Assert.Throws<MessengerInternal.ListenerException>(() => Messenger.RemoveListener("unknown", () => { }));
 		Assert.Throws<MessengerInternal.BroadcastException>(() => Messenger<float>.Broadcast("count", 1f));
+		Assert.Throws<MessengerInternal.BroadcastException>(() => Messenger.Broadcast("count"));
 		Assert.Throws<MessengerInternal.BroadcastException>(() => Messenger.Broadcast("unknown", MessengerMode.REQUIRE_LISTENER));
 		Messenger.Broadcast("unknown");
 	}

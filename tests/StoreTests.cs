@@ -82,10 +82,10 @@ public class StoreTests {
 		s.Run("tap Store.buyMTexture");
 		Assert.Equal(3, GameData.medicalCount);
 
-		s.Run("type Store.defenseCount x");
-		s.Run("tap Store.upGradeDTexture");
+		s.Run("type Store.mCount x");
+		s.Run("tap Store.addMTexture");
 		Assert.Equal(GameData.enterNumbers, s.Text("Msg.msgLabel"));
-		Assert.Equal(12000, GameData.coinCount);
+		Assert.Equal("x", s.Text("Store.mCount"));
 	}
 
 	[Fact]
