@@ -18,15 +18,13 @@ public class UIInput : MonoBehaviour {
 
 public class UITweener : MonoBehaviour {
 	public enum Style {
-		Once,
-		Loop,
 		PingPong
 	}
 
 	public Style style;
 }
 
-// Scales its object from "from" to "to" over a second; PingPong goes back and forth.
+// Scales its object from "from" to "to" and back, a second each way.
 public class TweenScale : UITweener {
 	public Vector3 from;
 	public Vector3 to;
@@ -36,15 +34,8 @@ public class TweenScale : UITweener {
 		if (startTime < 0) {
 			startTime = Time.time;
 		}
-		float factor = Time.time - startTime;
-		if (style == Style.PingPong) {
-			factor %= 2f;
-			factor = factor > 1f ? 2f - factor : factor;
-		} else if (style == Style.Loop) {
-			factor %= 1f;
-		} else if (factor > 1f) {
-			factor = 1f;
-		}
+		float factor = (Time.time - startTime) % 2f;
+		factor = factor > 1f ? 2f - factor : factor;
 		transform.localScale = from + (to - from) * factor;
 	}
 }

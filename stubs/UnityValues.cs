@@ -216,15 +216,8 @@ namespace UnityEngine {
 			Set(key, value.ToString(CultureInfo.InvariantCulture));
 		}
 
-		public static void DeleteAll() {
-			values.Clear();
-			Set(null, null);
-		}
-
 		static void Set(string key, string value) {
-			if (key != null) {
-				values[key] = value;
-			}
+			values[key] = value;
 			if (file != null) {
 				File.WriteAllLines(file, values.Select(kv => kv.Key + "=" + kv.Value));
 			}
