@@ -45,9 +45,14 @@ public class Desc : MonoBehaviour {
 
 			Vector3 scale = descObjs[index].transform.localScale;
 			
-			// A new TweenScale is added on every call, so showing the same hint again stacks
-			// tweens pulsing between scale and 1.1 times scale.
-			TweenScale ts = descObjs [index].AddComponent<TweenScale> ();
+			// The hint keeps its first TweenScale and base scale, so showing it again does not
+			// stack tweens or grow from a scale read mid-pulse.
+			TweenScale ts = descObjs [index].GetComponent<TweenScale> ();
+			if (ts == null) {
+				ts = descObjs [index].AddComponent<TweenScale> ();
+			} else {
+				scale = ts.from;
+			}
 			ts.style = UITweener.Style.PingPong;
 			ts.from = scale;
 			ts.to = scale * 1.1f;

@@ -167,8 +167,8 @@ public class EnemyBlood : MonoBehaviour {
 		bShowWave = true;
 		showWaveSTime = Time.time;
 		wave.gameObject.SetActiveRecursively(true);
-		// Calling showWave during a running flash starts a second Invoke chain, making it flash
-		// faster.
+		// A running flash is cancelled first, so only one Invoke chain drives the colour.
+		CancelInvoke ("changeColor");
 		Invoke ("changeColor", 0.3f);
 	}
 }

@@ -804,7 +804,11 @@ public class Store : MonoBehaviour {
 				showWeaponsPage();
 				tabBgTexture.pixelInset = tabsTexture[1].pixelInset;
 				tabsTexture[1].gameObject.SetActiveRecursively(false);
-				showBuyBullets();
+				try{
+					showBuyBullets();
+				}catch(Exception e){
+					Messenger<string>.Broadcast("showMsg", GameData.enterNumbers);
+				}
 				storeWeapons[1].SetActiveRecursively(false);
 				if(buyBulletsIndex == 7 ){
 					bullet2.gameObject.SetActiveRecursively(false);

@@ -213,6 +213,10 @@ namespace UnityEngine {
 			invokes.Add(new KeyValuePair<float, string>(Time.time + time, methodName));
 		}
 
+		public void CancelInvoke(string methodName) {
+			invokes.RemoveAll(i => i.Value == methodName);
+		}
+
 		// Runs to the first yield now, then one step a frame from the next frame on.
 		public void StartCoroutine(IEnumerator routine) {
 			if (routine.MoveNext()) {
