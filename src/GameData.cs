@@ -39,7 +39,7 @@ public static class GameData {
 
 	public static float fovmin = 20;
 	public static float fovmax = 57;
-	public static float fov = 57;
+	public static float fov = fovmax;
 	public static bool isSound = true;
 	// Hints stay off until turned on: their in-game steps need controls that a mission may lack.
 	public static bool bDesc = PlayerPrefs.GetInt("bDesc", 0) == 1;

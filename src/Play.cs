@@ -224,11 +224,11 @@ public class Play : MonoBehaviour {
                         // Gun 6 switches to the smoke can, gun 7 to curSelectedAwp and every other
                         // gun to the grenade. bInit is then cleared so the gun icon and labels
                         // refresh next frame.
-                        if (GameData.curSelectedGun == 6)
+                        if (GameData.curSelectedGun == (int)WeaponModels.Grenade)
                         {
                             Messenger<int>.Broadcast("switchWeapon", (int)WeaponModels.Smokecan);
                         }
-                        else if (GameData.curSelectedGun == 7)
+                        else if (GameData.curSelectedGun == (int)WeaponModels.Smokecan)
                         {
                             Messenger<int>.Broadcast("switchWeapon", GameData.curSelectedAwp);
                         }

@@ -621,7 +621,7 @@ public class Store : MonoBehaviour {
 		
 		// Guns 6 and 7 (the last page) update only the current gun, not curSelectedAwp, which
 		// drives the "Equiped" label.
-		if(gunIndex != 6 && gunIndex != 7){
+		if(gunIndex != (int)WeaponModels.Grenade && gunIndex != (int)WeaponModels.Smokecan){
 			GameData.saveCurSelectedAwp(gunIndex);
 		}
 
@@ -681,7 +681,7 @@ public class Store : MonoBehaviour {
 	
 	void showBuyBullets(){
 		// Slot 7 uses the shorter " Price:$" label and the bomb icon instead of " Bullet Price:$".
-		gunBulletPrice.text = GameData.guns[buyBulletsIndex] + (buyBulletsIndex == 7 ? " Price:$" : " Bullet Price:$") + GameData.gunsBulletsPrice[buyBulletsIndex];
+		gunBulletPrice.text = GameData.guns[buyBulletsIndex] + (buyBulletsIndex == (int)WeaponModels.Smokecan ? " Price:$" : " Bullet Price:$") + GameData.gunsBulletsPrice[buyBulletsIndex];
 		// Throws if the count text is not a number; callers wrap this in try/catch.
 		needCoins.text = "$" + int.Parse(buyBulletCount.label.text) * GameData.gunsBulletsPrice[buyBulletsIndex];
 	}
@@ -810,7 +810,7 @@ public class Store : MonoBehaviour {
 					Messenger<string>.Broadcast("showMsg", GameData.enterNumbers);
 				}
 				storeWeapons[1].SetActiveRecursively(false);
-				if(buyBulletsIndex == 7 ){
+				if(buyBulletsIndex == (int)WeaponModels.Smokecan ){
 					bullet2.gameObject.SetActiveRecursively(false);
 					bomb2.gameObject.SetActiveRecursively(true);
 				}else{
