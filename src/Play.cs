@@ -107,7 +107,6 @@ public class Play : MonoBehaviour {
         GameData.saveGunBullets();
         GameData.gameState = GameState.GAMEMENU;
         switchPage(playObjs, menuObjs);
-        int rand =  Random.Range(0,10);
             U3dCallAndroid.showAllAds();
             
         Messenger.Broadcast("buttonClick");

@@ -121,15 +121,6 @@ namespace UnityEngine {
 		}
 	}
 
-	public static class Random {
-		static System.Random generator = new System.Random();
-
-		// An int from min up to, not including, max.
-		public static int Range(int min, int max) {
-			return generator.Next(min, max);
-		}
-	}
-
 	public static class Screen {
 		public static int width = 800;
 		public static int height = 480;
