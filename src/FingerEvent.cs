@@ -13,20 +13,20 @@ public class FingerEvent : MonoBehaviour {
 
 	private bool bFingerMoveEnable = true;
 
-	float xS = 0f;
-	float xSS = 0f;
+	float xTurnScale = 0f;
+	float xScreenScale = 0f;
 
 	/// <summary>
 	/// Touches right of this x (730 on an 800 wide screen) belong to the on-screen buttons and
 	/// never turn the camera.
 	/// </summary>
-	float xBJ = 730;
+	float xButtonsEdge = 730;
 	// Use this for initialization
 	void Start () {
 		// Turning per pixel is set for an 800 pixel wide screen, so a swipe turns the same amount
 		// on any width.
-		xSS = xS = 800f / Screen.width;
-		xBJ *= Screen.width / 800f;
+		xScreenScale = xTurnScale = 800f / Screen.width;
+		xButtonsEdge *= Screen.width / 800f;
 	}
 	
 	// Update is called once per frame
@@ -53,7 +53,7 @@ public class FingerEvent : MonoBehaviour {
 	{
 		// Only the first finger to move steers; later fingers are ignored until it lifts.
 		if (beginFingerIndex == -1) {
-			if (fingerPos.x > xBJ) {
+			if (fingerPos.x > xButtonsEdge) {
 				bFingerMoveEnable = false;
 				return;
 			}
@@ -70,10 +70,10 @@ public class FingerEvent : MonoBehaviour {
 
 		// Turning scales with fov/60 (0.0167), so it slows down when zoomed in; fingerPos is a
 		// movement delta, not a position.
-		xS = xSS * Camera.mainCamera.fov * 0.0167f * GameData.sensitivityValue;
+		xTurnScale = xScreenScale * Camera.mainCamera.fov * 0.0167f * GameData.sensitivityValue;
 		
-		float xRotateVal = -fingerPos.y * xS;
-		float yRotateVal = fingerPos.x * xS;
+		float xRotateVal = -fingerPos.y * xTurnScale;
+		float yRotateVal = fingerPos.x * xTurnScale;
 		
 		GameSniper.playerController.Rotate(xRotateVal, yRotateVal, 0);
 		
@@ -91,7 +91,7 @@ public class FingerEvent : MonoBehaviour {
 			return;
 		}
 		
-		if (gesture.Position.x > xBJ) {
+		if (gesture.Position.x > xButtonsEdge) {
 			return;
 		}
 
